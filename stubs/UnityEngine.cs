@@ -111,27 +111,13 @@ namespace UnityEngine
         public Vector3 position { get { return localPosition; } set { localPosition = value; } }
     }
 
-    public class Texture : Object
-    {
-    }
-
-    public class Texture2D : Texture
+    public class Texture2D : Object
     {
     }
 
     public class Material : Object
     {
-        public Texture mainTexture;
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            mainTexture = source.mainTexture;
-        }
+        public Texture2D mainTexture;
     }
 
     public class Renderer : Component
@@ -146,8 +132,7 @@ namespace UnityEngine
             {
                 if (instance == null)
                 {
-                    instance = new Material(sharedMaterial);
-                    instance.name = sharedMaterial.name + " (Instance)";
+                    instance = new Material { name = sharedMaterial.name + " (Instance)", mainTexture = sharedMaterial.mainTexture };
                     sharedMaterial = instance;
                 }
                 return instance;
@@ -155,11 +140,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 

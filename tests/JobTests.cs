@@ -73,35 +73,27 @@ public class JobTests
     {
         Application.LoadLevel("MainMenu");
         MainMenuView view = Find<MainMenuView>();
-        string[] frames = view.F1_Anims.Concat(view.F1_Anims_2).Select(frame => frame.name).ToArray();
-        UISprite[] flowers = new[] { view.Flower1, view.Flower2, view.Flower3, view.Flower4, view.Flower5, view.Flower6 }.Select(flower => flower.GetComponent<UISprite>()).ToArray();
-        HashSet<string>[] shown = flowers.Select(flower => new HashSet<string>()).ToArray();
-        for (int frame = 0; frame < 110; frame++)
-        {
-            Engine.PlayFrame(1f / 60f);
-            for (int i = 0; i < flowers.Length; i++)
-                shown[i].Add(flowers[i].spriteName);
-        }
-        foreach (HashSet<string> names in shown)
-        {
-            Assert.Subset(new HashSet<string>(frames), names);
-            Assert.True(names.Count > 1);
-        }
+        string idle = view.F1_Anims[0].name;
+        // One step in: the second frame of either set.
+        Play(.15f);
+        foreach (GameObject flower in new[] { view.Flower1, view.Flower2, view.Flower3, view.Flower4, view.Flower5, view.Flower6 })
+            Assert.Contains(flower.GetComponent<UISprite>().spriteName, new[] { view.F1_Anims[1].name, view.F1_Anims_2[1].name });
 
-        Play(1.3f);
+        UISprite flower1 = view.Flower1.GetComponent<UISprite>();
+        Play(2.95f);
         while (Time.time < 5.95f)
         {
             Engine.PlayFrame(1f / 60f);
-            Assert.Equal(view.F1_Anims[0].name, flowers[0].spriteName);
+            Assert.Equal(idle, flower1.spriteName);
         }
         Play(.15f);
-        List<string> woken = new List<string>();
+        HashSet<string> woken = new HashSet<string>();
         for (int frame = 0; frame < 20; frame++)
         {
             Engine.PlayFrame(1f / 60f);
-            woken.Add(flowers[0].spriteName);
+            woken.Add(flower1.spriteName);
         }
-        Assert.Contains(woken, name => name != view.F1_Anims[0].name);
+        Assert.True(woken.Count > 1);
     }
 
     [Fact]
@@ -153,7 +145,7 @@ public class JobTests
         };
         Swater[] animators = Engine.sceneObjects.Select(obj => obj.GetComponent<Swater>()).Where(swater => swater != null).ToArray();
         Swater sunflower = animators.Single(swater => swater.name == "Sunflower");
-        HashSet<Texture> sunflowerShown = new HashSet<Texture>();
+        HashSet<Texture2D> sunflowerShown = new HashSet<Texture2D>();
         for (int n = 1; n <= 7; n++)
         {
             Engine.PlayFrame(.1f);
