@@ -17,8 +17,7 @@ public static class Program
             Action click;
             if (float.TryParse(step, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
             {
-                for (int frame = 0; frame < Math.Round(seconds * 60f); frame++)
-                    Engine.PlayFrame(1f / 60f);
+                Play(seconds);
                 Print();
             }
             else if (Scenes.buttons.TryGetValue(step, out click))
@@ -31,6 +30,13 @@ public static class Program
                 Console.WriteLine("No button " + step + " in " + Application.loadedLevelName);
             }
         }
+    }
+
+    // Plays that many seconds at 60 frames a second.
+    public static void Play(float seconds)
+    {
+        for (int frame = 0; frame < Math.Round(seconds * 60f); frame++)
+            Engine.PlayFrame(1f / 60f);
     }
 
     // One line an object: name, local position, local scale and what it shows.

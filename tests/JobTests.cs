@@ -16,12 +16,6 @@ public class JobTests
         Scenes.Register();
     }
 
-    static void Play(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds * 60f); i++)
-            Engine.PlayFrame(1f / 60f);
-    }
-
     static T Find<T>() where T : Component
     {
         return Engine.sceneObjects.Select(obj => obj.GetComponent<T>()).First(component => component != null);
@@ -37,18 +31,18 @@ public class JobTests
     {
         Application.LoadLevel("MainMenu");
         MainMenuView view = Find<MainMenuView>();
-        Play(1f);
+        Program.Play(1f);
         Assert.InRange(Y(view.Title), -34f, 399f);
-        Play(2.1f);
+        Program.Play(2.1f);
         Assert.Equal(-35f, Y(view.Title));
         Assert.Equal(-223.46f, Y(view.Play));
         Assert.Equal(-223.46f, Y(view.MoreGames));
         Assert.Equal(-223.46f, Y(view.Help));
         Assert.Equal(-250f, view.Play.transform.localPosition.x);
         Assert.InRange(view.Bee.transform.localScale.x, .01f, .99f);
-        Play(2f);
+        Program.Play(2f);
         Assert.Equal(new Vector3(1f, 1f, 1f), view.Bee.transform.localScale);
-        Play(1f);
+        Program.Play(1f);
         foreach (GameObject flower in new[] { view.Flower1, view.Flower2, view.Flower3, view.Flower4, view.Flower5, view.Flower6 })
             Assert.Equal(new Vector3(1f, 1f, 1f), flower.transform.localScale);
     }
@@ -75,18 +69,18 @@ public class JobTests
         MainMenuView view = Find<MainMenuView>();
         string idle = view.F1_Anims[0].name;
         // One step in: the second frame of either set.
-        Play(.15f);
+        Program.Play(.15f);
         foreach (GameObject flower in new[] { view.Flower1, view.Flower2, view.Flower3, view.Flower4, view.Flower5, view.Flower6 })
             Assert.Contains(flower.GetComponent<UISprite>().spriteName, new[] { view.F1_Anims[1].name, view.F1_Anims_2[1].name });
 
         UISprite flower1 = view.Flower1.GetComponent<UISprite>();
-        Play(2.95f);
+        Program.Play(2.95f);
         while (Time.time < 5.95f)
         {
             Engine.PlayFrame(1f / 60f);
             Assert.Equal(idle, flower1.spriteName);
         }
-        Play(.15f);
+        Program.Play(.15f);
         HashSet<string> woken = new HashSet<string>();
         for (int frame = 0; frame < 20; frame++)
         {
@@ -166,9 +160,9 @@ public class JobTests
     {
         Application.LoadLevel("GameLevelC#");
         GameObject particle = Find<CoinParticle>().gameObject;
-        Play(.28f);
+        Program.Play(.28f);
         Assert.Contains(particle, Engine.sceneObjects);
-        Play(.07f);
+        Program.Play(.07f);
         Assert.DoesNotContain(particle, Engine.sceneObjects);
     }
 
