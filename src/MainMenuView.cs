@@ -78,18 +78,18 @@ public class MainMenuView : MonoBehaviour {
         RandAnim_F5 = Random.Range(0, 2);
         RandAnim_F6 = Random.Range(0, 2);
 
-        int i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower1, i, 3f));
-        i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower2, i, 3f));
-        i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower3, i, 3f));
-        i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower4, i, 3f));
-        i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower5, i, 3f));
-        i = Random.Range(0, 4);
-        StartCoroutine(ScaleUPAnimation(Flower6, i, 3f));
+        int delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower1, delay, 3f));
+        delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower2, delay, 3f));
+        delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower3, delay, 3f));
+        delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower4, delay, 3f));
+        delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower5, delay, 3f));
+        delay = Random.Range(0, 4);
+        StartCoroutine(ScaleUPAnimation(Flower6, delay, 3f));
 
 
         // These are whole-second intervals with an exclusive maximum, so flower 1 always gets 3
@@ -251,14 +251,14 @@ public class MainMenuView : MonoBehaviour {
 
     }
 
-    IEnumerator ScaleUPAnimation(GameObject B,float delay,float time)
+    IEnumerator ScaleUPAnimation(GameObject target,float delay,float time)
     {
         // The delay is in seconds, and a delay of zero still waits one frame before the tween
         // starts.
         yield return new WaitForSeconds(delay);
         Vector3 scale = new Vector3(1f, 1f, 1f);
         // Scales to 1 in local space, so the target presumably starts smaller in the scene.
-        iTween.ScaleTo(B.gameObject, iTween.Hash("scale",scale, "islocal",true, "easetype",iTween.EaseType.easeInOutQuint, "time",time));        
+        iTween.ScaleTo(target.gameObject, iTween.Hash("scale",scale, "islocal",true, "easetype",iTween.EaseType.easeInOutQuint, "time",time));        
     }
 
     void TitleAnimation()
@@ -283,76 +283,76 @@ public class MainMenuView : MonoBehaviour {
     /// Waits, then marks the flower as idle and schedules its wake-up; MakeIdle and DontMakeIdle
     /// restart each other, so each flower cycles forever.
     /// </summary>
-    IEnumerator MakeIdle(GameObject B,int delay)
+    IEnumerator MakeIdle(GameObject flower,int delay)
     {
         yield return new WaitForSeconds(delay);
 
         // Flowers are matched by a digit in the object name, so a name containing several of 1 to
         // 6 would trigger more than one branch.
-        if (B.name.Contains("1"))
+        if (flower.name.Contains("1"))
         {
             // The wake-up uses the same interval, so idle time and active time are equal for each
             // flower.
             StartCoroutine(DontMakeIdle(Flower1, F1Idle_Rand));
             F1Idle = true;
         }
-        if(B.name.Contains("2"))
+        if(flower.name.Contains("2"))
         {
             StartCoroutine(DontMakeIdle(Flower2, F2Idle_Rand));
             F2Idle = true;
         }
-        if (B.name.Contains("3")) 
+        if (flower.name.Contains("3")) 
         {
             StartCoroutine(DontMakeIdle(Flower3, F3Idle_Rand));
             F3Idle = true;
         }
-        if (B.name.Contains("4")) 
+        if (flower.name.Contains("4")) 
         {
             StartCoroutine(DontMakeIdle(Flower4, F4Idle_Rand));
             F4Idle = true;
         }
-        if (B.name.Contains("5")) 
+        if (flower.name.Contains("5")) 
         {
             StartCoroutine(DontMakeIdle(Flower5, F5Idle_Rand));
             F5Idle = true;
         }
-        if (B.name.Contains("6")) 
+        if (flower.name.Contains("6")) 
         {
             StartCoroutine(DontMakeIdle(Flower6, F6Idle_Rand));
             F6Idle = true;
         }
     }
 
-    IEnumerator DontMakeIdle(GameObject B, int delay)
+    IEnumerator DontMakeIdle(GameObject flower, int delay)
     {
         yield return new WaitForSeconds(delay);
 
-        if (B.name.Contains("1"))
+        if (flower.name.Contains("1"))
         {
             F1Idle = false;
             StartCoroutine(MakeIdle(Flower1, F1Idle_Rand));
         }
-        if (B.name.Contains("2"))
+        if (flower.name.Contains("2"))
         {
             F2Idle = false;
             StartCoroutine(MakeIdle(Flower2, F2Idle_Rand));
         }
-        if (B.name.Contains("3"))
+        if (flower.name.Contains("3"))
         {
             F3Idle = false;
             StartCoroutine(MakeIdle(Flower3, F3Idle_Rand));
         }
-        if (B.name.Contains("4"))
+        if (flower.name.Contains("4"))
         {
             F4Idle = false;
             StartCoroutine(MakeIdle(Flower4, F4Idle_Rand));
         }
-        if (B.name.Contains("5"))
+        if (flower.name.Contains("5"))
         {
             F5Idle = false;
             StartCoroutine(MakeIdle(Flower5, F5Idle_Rand));
         }
-        if (B.name.Contains("6"))
+        if (flower.name.Contains("6"))
         {
             F6Idle = false;
             StartCoroutine(MakeIdle(Flower6, F6Idle_Rand));
