@@ -258,25 +258,25 @@ public class MainMenuView : MonoBehaviour {
         yield return new WaitForSeconds(delay);
         Vector3 scale = new Vector3(1f, 1f, 1f);
         // Scales to 1 in local space, so the target presumably starts smaller in the scene.
-        iTween.ScaleTo(target.gameObject, iTween.Hash("scale",scale, "islocal",true, "easetype",iTween.EaseType.easeInOutQuint, "time",time));        
+        iTween.ScaleTo(target, iTween.Hash("scale",scale, "islocal",true, "easetype",iTween.EaseType.easeInOutQuint, "time",time));        
     }
 
     void TitleAnimation()
     {
         // Title and buttons bounce down to fixed local y positions over 3 seconds.
-        iTween.MoveTo(Title.gameObject, iTween.Hash("y",-35,"islocal",true, "easetype",iTween.EaseType.easeOutBounce, "time",3f));
+        iTween.MoveTo(Title, iTween.Hash("y",-35,"islocal",true, "easetype",iTween.EaseType.easeOutBounce, "time",3f));
     }
     void PlayAnimation()
     {
-        iTween.MoveTo(Play.gameObject, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
+        iTween.MoveTo(Play, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
     }
     void MoreGamesAnimation()
     {
-        iTween.MoveTo(MoreGames.gameObject, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
+        iTween.MoveTo(MoreGames, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
     }
     void HelpAnimation()
     {
-        iTween.MoveTo(Help.gameObject, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
+        iTween.MoveTo(Help, iTween.Hash("y", -223.46f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "time", 3f));
     }
 
     /// <summary>

@@ -67,7 +67,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)components[0]; } }
 
         public T AddComponent<T>() where T : Component, new()
