@@ -33,8 +33,8 @@ public class Swater : MonoBehaviour {
         {
             BTime = 0;
 
-            // Accessing renderer.material creates an instance, so comparisons use the "
-            // (Instance)" suffix.
+            // Accessing renderer.material creates an instance, so comparisons use the
+            // " (Instance)" suffix.
             if(transform.renderer.material.name == "Coinblue (Instance)")
             {
                 // A single counter b serves every set, and each modulus keeps it within the
